@@ -3,7 +3,6 @@ using System.Linq;
 using HauntedHouse.model.level;
 using System.Threading;
 using HauntedHouse.model.player;
-using HauntedHouse.model.monster;
 using HauntedHouse.model;
 using HauntedHouse.display;
 using System.Windows.Forms;
@@ -164,13 +163,13 @@ namespace HauntedHouse
                     ConsoleColor? messageForeground = null;
                     if (message.Count() > 1)
                     {
-                        messageForeground = (ConsoleColor)message[1];
+                        messageForeground = (ConsoleColor?)message[1];
                     }
 
                     ConsoleColor? messageBackground = null;
                     if (message.Count() > 2)
                     {
-                        messageBackground = (ConsoleColor)message[2];
+                        messageBackground = (ConsoleColor?)message[2];
                     }
 
                     TextDisplay.writeCentered(display.ConsoleInterface, messageText, messageForeground, messageBackground);

@@ -1,6 +1,7 @@
 using HauntedHouse.config;
 using HauntedHouse.Resources;
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 
 namespace HauntedHouse.display {
@@ -32,13 +33,8 @@ namespace HauntedHouse.display {
 
             // Cleared first so calling load again does not duplicate entries.
             this.enemyListBox.Items.Clear();
-            // NPC ids are treated as 0 to count-1. An NPC whose id is count or higher is never
-            // listed, and a gap returns the default definition for that id.
-            for (int i = 0; i < configLoader.getNpcDefinitionCount(); i ++) {
-                model.npcs.NpcDefinition npcDef = configLoader.getNpcDefinition(i);
-                if (npcDef.Hitpoints != 0 && npcDef.ShootingRange <= 30) {
-                    this.enemyListBox.Items.Add(new NpcDefinitionWrapper(npcDef));
-                }
+            foreach (model.npcs.NpcDefinition npcDef in getListedEnemies(configLoader)) {
+                this.enemyListBox.Items.Add(new NpcDefinitionWrapper(npcDef));
             }
 
             //initial selection - display first item
@@ -47,6 +43,22 @@ namespace HauntedHouse.display {
                 // an empty list they keep their designer text.
                 this.enemyListBox.SelectedIndex = 0;
             }
+        }
+
+        /// <summary>
+        /// The enemies to list, which the text mode's enemy list shows too.
+        /// </summary>
+        public static List<model.npcs.NpcDefinition> getListedEnemies(ConfigurationLoader configLoader) {
+            List<model.npcs.NpcDefinition> enemies = new List<model.npcs.NpcDefinition>();
+            // NPC ids are treated as 0 to count-1. An NPC whose id is count or higher is never
+            // listed, and a gap returns the default definition for that id.
+            for (int i = 0; i < configLoader.getNpcDefinitionCount(); i ++) {
+                model.npcs.NpcDefinition npcDef = configLoader.getNpcDefinition(i);
+                if (npcDef.Hitpoints != 0 && npcDef.ShootingRange <= 30) {
+                    enemies.Add(npcDef);
+                }
+            }
+            return enemies;
         }
 
         /// <summary>

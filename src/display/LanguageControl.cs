@@ -1,6 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace HauntedHouse.display
@@ -49,6 +51,27 @@ namespace HauntedHouse.display
             if(MainMenuControl != null)
             {
                 var main = MainMenuControl.MainMenu;
+                CultureInfo culture = CultureInfo.GetCultureInfo(lang);
+                Thread.CurrentThread.CurrentUICulture = culture;
+                // The game runs on a thread of its own, which starts with this culture.
+                CultureInfo.DefaultThreadCurrentUICulture = culture;
+                applyTexts(MainMenuControl, new ComponentResourceManager(typeof(MainMenuControl)));
+                applyTexts(this, new ComponentResourceManager(typeof(LanguageControl)));
+            }
+        }
+        /// <summary>
+        /// Gives each control under parent its text in the current UI language.
+        /// </summary>
+        private static void applyTexts(Control parent, ComponentResourceManager resources)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                string text = resources.GetString(control.Name + ".Text");
+                if (text != null)
+                {
+                    control.Text = text;
+                }
+                applyTexts(control, resources);
             }
         }
         public MainMenuControl MainMenuControl { get; set; }

@@ -99,12 +99,15 @@ namespace HauntedHouse.display {
                 // run blocks this thread until the game ends; its result is handed to the finish
                 // form.
                 int completionState = game.run(true);
-                side.Close();
-                bottom.Close();
-                enemies.Dispose();
-                help.Dispose();
-                ConsoleWindowUtilities.SetConsoleVisible(false);
-                this.MainMenu.FinishForm.display(game, completionState);
+                // The forms belong to the UI thread.
+                this.Invoke((MethodInvoker)delegate {
+                    side.Close();
+                    bottom.Close();
+                    enemies.Dispose();
+                    help.Dispose();
+                    ConsoleWindowUtilities.SetConsoleVisible(false);
+                    this.MainMenu.FinishForm.display(game, completionState);
+                });
             });
             thread.Start();
             // Runs right after Start, in parallel with game setup on the other thread.
