@@ -76,7 +76,11 @@ namespace HauntedHouse.display {
             // smaller than the current window. Equal sizes leave no scrollback. 90x40 is in
             // character cells.
             System.Console.SetWindowSize(width, height);
-            System.Console.SetBufferSize(width, height);
+            try {
+                System.Console.SetBufferSize(width, height);
+            } catch (System.NotImplementedException) {
+                // Mono's terminal console has no buffer apart from the terminal's own.
+            }
             ConsoleWindowUtilities.CenterConsole();
             //align the side and bottom windows with the console window
             ConsoleWindowUtilities.RECT consoleBounds = ConsoleWindowUtilities.GetConsoleRect();

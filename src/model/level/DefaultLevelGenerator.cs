@@ -101,6 +101,7 @@ namespace HauntedHouse.model.level {
 				int roomTop = Rand.Next(top + 2, bottom - 2);
 				int roomWidth = Rand.Next(7, 25);
 				int roomHeight = Rand.Next(7, 25);
+				int attempts = 0;
 				// Redraws until the probed points lie in at most the main room, the room ends two
 				// cells inside the main room, and no room is found in its span. The first draw
 				// uses sides of 7 to 24, retries use 6 to 24.
@@ -112,6 +113,10 @@ namespace HauntedHouse.model.level {
 				       roomLeft + roomWidth > right - 2 ||
 				       roomTop + roomHeight > bottom - 2 ||
 				       level.getRoomsInBounds(new Location[] { new Location(roomLeft, roomTop), new Location(roomLeft + roomWidth, roomTop + roomHeight)}).Count > 0) {
+					// The rooms placed so far can leave no place for this one: the level starts over.
+					if (++attempts > 10000) {
+						return generate(instance, levelCount);
+					}
 					roomLeft = Rand.Next(left + 2, right - 2);
 					roomTop = Rand.Next(top + 2, bottom - 2);
 					roomWidth = Rand.Next(6, 25);
