@@ -357,6 +357,11 @@ namespace HauntedHouse.display
         public void displayInterface(GameInterface theInterface)
         {
             currentInterface = theInterface;
+            if (theInterface.IsFullScreen)
+            {
+                console.Clear();
+                lastFrame = null;
+            }
         }
 
         public void closeInterface()

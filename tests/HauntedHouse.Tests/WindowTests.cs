@@ -1,0 +1,113 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using HauntedHouse.display;
+using HauntedHouse.Resources;
+using Xunit;
+
+namespace HauntedHouse.Tests
+{
+    /// <summary>
+    /// These need an X display (xvfb-run).
+    /// </summary>
+    public class WindowTests
+    {
+        static Control find(Control parent, string name)
+        {
+            return parent.Controls.Find(name, true).First();
+        }
+
+        /// <summary>
+        /// Runs the form's message loop until the condition holds.
+        /// </summary>
+        static void waitFor(Func<bool> condition)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            while (!condition())
+            {
+                Assert.True(clock.ElapsedMilliseconds < 20000, "timed out");
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        static void press(Form form, Keys key)
+        {
+            typeof(Form).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { new KeyEventArgs(key) });
+        }
+
+        [Fact]
+        public void aGameFormPlaysInItsTextBox()
+        {
+            GameForm form = new GameForm(new Form());
+            form.Show();
+            RichTextBox box = (RichTextBox)find(form, "textBox");
+            form.startGame();
+
+            waitFor(() => box.Text.Contains(Strings.PressCToContinue));
+            press(form, Keys.C);
+            waitFor(() => box.Text.Contains(Strings.Score + ": 0") && box.Text.Contains("^"));
+            press(form, Keys.Left);
+            waitFor(() => box.Text.Contains("<"));
+            Assert.Equal(System.Drawing.Color.Cyan, colorOf(box, box.Text.IndexOf('<')));
+
+            press(form, Keys.Q);
+            waitFor(() => box.Text.Contains(Strings.LoseStory));
+            press(form, Keys.C);
+            form.Dispose();
+        }
+
+        static System.Drawing.Color colorOf(RichTextBox box, int index)
+        {
+            box.Select(index, 1);
+            return box.SelectionColor;
+        }
+
+        [Fact]
+        public void pickingALanguageChangesTheMenuAndTheGameThreadsLanguage()
+        {
+            MainForm main = new MainForm();
+            ComboBox languages = (ComboBox)find(main, "languageBox");
+            try
+            {
+                languages.SelectedIndex = 1;
+
+                Assert.Equal("Nueva partida", find(main, "newGameButton").Text);
+                Assert.Equal(new[] { "Atrás", "Salir" }, main.Controls.Find("exitButton", true).Select(button => button.Text).OrderBy(text => text));
+                Assert.Equal("es", CultureInfo.DefaultThreadCurrentUICulture.Name);
+            }
+            finally
+            {
+                languages.SelectedIndex = 0;
+                CultureInfo.DefaultThreadCurrentUICulture = null;
+                System.Threading.Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo("en");
+                main.Dispose();
+            }
+        }
+
+        [Fact]
+        public void theSideAndBottomFormsShowTheStatsAndHints()
+        {
+            ScriptedConsole console = new ScriptedConsole(80, 24);
+            GameInstance instance = Play.newGame(console);
+            SideForm side = new SideForm();
+            BottomForm bottom = new BottomForm();
+            side.Show();
+            bottom.Show();
+            TextDisplay display = new TextDisplay(console) { StatsDisplay = side, HelpDisplay = bottom };
+
+            display.draw(instance);
+            waitFor(() => side.Controls.Cast<Control>().Any(label => label.Text == Strings.Ammo + ": 100"));
+
+            Assert.Contains(side.Controls.Cast<Control>(), label => label.Text == Strings.Score + ": 0");
+            Assert.Contains(bottom.Controls[0].Controls.Cast<Control>(), label => label.Text == Strings.ShootHint);
+            Assert.DoesNotContain(Strings.Score, console.row(display.DrawHeight + 1));
+            Assert.DoesNotContain(Strings.MovementHint, console.row(display.DrawHeight + 2));
+            side.Dispose();
+            bottom.Dispose();
+        }
+    }
+}
