@@ -89,15 +89,17 @@ namespace HauntedHouse.Tests
         }
 
         [Fact]
-        public void theSideAndBottomFormsShowTheStatsAndHints()
+        public void theWindowedGameShowsStatsHintsHelpAndEnemiesInItsForms()
         {
             ScriptedConsole console = new ScriptedConsole(80, 24);
             GameInstance instance = Play.newGame(console);
             SideForm side = new SideForm();
             BottomForm bottom = new BottomForm();
+            EnemyListForm enemies = new EnemyListForm();
+            HelpMenuForm help = new HelpMenuForm();
             side.Show();
             bottom.Show();
-            TextDisplay display = new TextDisplay(console) { StatsDisplay = side, HelpDisplay = bottom };
+            TextDisplay display = new TextDisplay(console) { StatsDisplay = side, HelpDisplay = bottom, EnemyListForm = enemies, HelpMenuForm = help };
 
             display.draw(instance);
             waitFor(() => side.Controls.Cast<Control>().Any(label => label.Text == Strings.Ammo + ": 100"));
@@ -106,8 +108,16 @@ namespace HauntedHouse.Tests
             Assert.Contains(bottom.Controls[0].Controls.Cast<Control>(), label => label.Text == Strings.ShootHint);
             Assert.DoesNotContain(Strings.Score, console.row(display.DrawHeight + 1));
             Assert.DoesNotContain(Strings.MovementHint, console.row(display.DrawHeight + 2));
+
+            display.displayMenu(instance, GameInstance.MENU_HELP);
+            display.displayMenu(instance, GameInstance.MENU_ENEMY_LIST);
+            waitFor(() => help.Visible && enemies.Visible);
+            Assert.Equal(6, ((ListBox)find(enemies, "enemyListBox")).Items.Count);
+            Assert.Equal("Ghost", find(enemies, "nameLabel").Text);
             side.Dispose();
             bottom.Dispose();
+            enemies.Dispose();
+            help.Dispose();
         }
     }
 }
