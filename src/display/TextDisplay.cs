@@ -375,7 +375,7 @@ namespace HauntedHouse.display
         {
             console.Clear();
             console.WriteLine("");
-            writeCenteredBlock(console, story, ConsoleColor.Gray, null);
+            writeCenteredBlock(console, story, null, null);
             console.WriteLine("");
             blockForContinue(console, false);
             lastFrame = null;

@@ -55,22 +55,21 @@ namespace HauntedHouse.Tests
             }
         }
 
-        [Theory]
-        [InlineData("es")]
-        [InlineData("fr")]
-        [InlineData("de")]
-        public void everyLanguageHasEveryStringWithItsPlaceholders(string language)
+        [Fact]
+        public void everyLanguageHasEveryStringWithItsPlaceholders()
         {
             ResourceSet english = Strings.ResourceManager.GetResourceSet(CultureInfo.InvariantCulture, true, false);
-            ResourceSet translated = Strings.ResourceManager.GetResourceSet(CultureInfo.GetCultureInfo(language), true, false);
-
-            foreach (DictionaryEntry entry in english)
+            foreach (string language in new[] { "es", "fr", "de" })
             {
-                string text = translated.GetString((string)entry.Key);
-                Assert.False(string.IsNullOrEmpty(text), (string)entry.Key);
-                foreach (string placeholder in new[] { "%name%", "%damage%", "%points%", "%item%", "%amount%" }.Where(((string)entry.Value).Contains))
+                ResourceSet translated = Strings.ResourceManager.GetResourceSet(CultureInfo.GetCultureInfo(language), true, false);
+                foreach (DictionaryEntry entry in english)
                 {
-                    Assert.Contains(placeholder, text);
+                    string text = translated.GetString((string)entry.Key);
+                    Assert.False(string.IsNullOrEmpty(text), language + " " + entry.Key);
+                    foreach (string placeholder in new[] { "%name%", "%damage%", "%points%", "%item%", "%amount%" }.Where(((string)entry.Value).Contains))
+                    {
+                        Assert.Contains(placeholder, text);
+                    }
                 }
             }
         }

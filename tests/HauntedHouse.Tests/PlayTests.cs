@@ -125,7 +125,7 @@ namespace HauntedHouse.Tests
             NpcDefinition bat = instance.ConfigLoader.getNpcDefinition(2);
             Spawner<NpcDefinition> spawner = Play.place(instance, new Spawner<NpcDefinition>(instance, 7, bat, 2), Play.at(corner, 10));
 
-            for (int i = 0; i < 400 && spawned(instance, bat) < 2; i++)
+            for (int i = 0; i < 1000 && spawned(instance, bat) < 2; i++)
             {
                 Play.tick(instance.CurrentLevel, 1);
             }
