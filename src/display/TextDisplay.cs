@@ -151,13 +151,14 @@ namespace HauntedHouse.display
             string hitpointsText = Strings.Hitpoints + ": " + player.Hitpoints;
             string ammoText = Strings.Ammo + ": " + player.Ammo;
             string keysText = Strings.Keys + ": " + player.Keys + (level.TotalKeys == -1 ? "" : "/" + level.TotalKeys);
+            string stats = scoreText + "   " + hitpointsText + "   " + ammoText + "   " + keysText;
             if (StatsDisplay == null)
             {
-                putText(grid, 0, DRAW_HEIGHT + 1, scoreText + "   " + hitpointsText + "   " + ammoText + "   " + keysText, 0);
+                putText(grid, 0, DRAW_HEIGHT + 1, stats, 0);
             }
-            else if (!(scoreText + hitpointsText + ammoText + keysText).Equals(lastStats))
+            else if (!stats.Equals(lastStats))
             {
-                lastStats = scoreText + hitpointsText + ammoText + keysText;
+                lastStats = stats;
                 StatsDisplay.setScoreText(scoreText);
                 StatsDisplay.setHitpointsText(hitpointsText);
                 StatsDisplay.setHitpoints(player.Hitpoints);
