@@ -25,13 +25,25 @@ namespace HauntedHouse.Tests
         /// </summary>
         static void waitFor(Func<bool> condition)
         {
+            Assert.True(holdsWithin(20000, condition), "timed out");
+        }
+
+        /// <summary>
+        /// Like waitFor, but gives up after the given time.
+        /// </summary>
+        static bool holdsWithin(int milliseconds, Func<bool> condition)
+        {
             Stopwatch clock = Stopwatch.StartNew();
             while (!condition())
             {
-                Assert.True(clock.ElapsedMilliseconds < 20000, "timed out");
+                if (clock.ElapsedMilliseconds >= milliseconds)
+                {
+                    return false;
+                }
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
             }
+            return true;
         }
 
         static void press(Form form, Keys key)
@@ -50,9 +62,18 @@ namespace HauntedHouse.Tests
             waitFor(() => box.Text.Contains(Strings.PressCToContinue));
             press(form, Keys.C);
             waitFor(() => box.Text.Contains(Strings.Score + ": 0") && box.Text.Contains("^"));
-            press(form, Keys.Left);
-            waitFor(() => box.Text.Contains("<"));
-            Assert.Equal(System.Drawing.Color.Cyan, colorOf(box, box.Text.IndexOf('<')));
+            // The player turns only on a step it takes, and a wall can stand beside the spawn
+            // point: the arrows are pressed in turn until the player faces another way than north.
+            Keys[] arrows = { Keys.Left, Keys.Right, Keys.Down, Keys.Up };
+            char[] turned = { '<', '>', 'V' };
+            int presses = 0;
+            do
+            {
+                Assert.True(presses < 20, "the player never moved");
+                press(form, arrows[presses++ % arrows.Length]);
+            }
+            while (!holdsWithin(1000, () => box.Text.IndexOfAny(turned) >= 0));
+            Assert.Equal(System.Drawing.Color.Cyan, colorOf(box, box.Text.IndexOfAny(turned)));
 
             press(form, Keys.Q);
             waitFor(() => box.Text.Contains(Strings.LoseStory));
