@@ -137,7 +137,7 @@ namespace HauntedHouse
 
             foreach (FieldInfo info in infos)
             {
-                if (info.Name.StartsWith("COLOR_") && info.FieldType.Name.StartsWith("Byte"))
+                if (info.Name.StartsWith("COLOR_") && info.FieldType == typeof(byte))
                 {
                     name = name.Trim();
                     String fname = info.Name;

@@ -283,11 +283,8 @@ namespace HauntedHouse
                             // the next level loaded is level 4.
                             levelCounter = level - 1;
                             // A target past MAX_LEVEL would stop the win branch, so jumping forces
-                            // it to keep going.
-                            if (level > MAX_LEVEL)
-                            {
-                                jumping = true;
-                            }
+                            // it to keep going; a later jump back within MAX_LEVEL ends that.
+                            jumping = level > MAX_LEVEL;
                             result = RESULT_WIN;
                         }
                         else if (key.Key == ConsoleKey.C)

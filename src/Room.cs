@@ -287,9 +287,8 @@ namespace HauntedHouse
         {
             int maxX = Location.X + width;
             int maxY = Location.Y + height;
-            // The upper bounds are inclusive, so this area is one cell wider and taller than the
-            // one isOnEdge walks.
-            return location.X >= Location.X && location.X <= maxX && location.Y >= Location.Y && location.Y <= maxY;
+            // The upper bounds are exclusive, so this is the same area that isOnEdge walks.
+            return location.X >= Location.X && location.X < maxX && location.Y >= Location.Y && location.Y < maxY;
         }
 
         public override String ToString()

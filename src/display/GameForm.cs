@@ -31,6 +31,7 @@ namespace HauntedHouse.display {
             // The game loop runs on its own thread so the form's message loop stays free to
             // repaint and close.
             Thread startThread = new Thread(runGameLoop);
+            startThread.IsBackground = true;
             startThread.Start();
         }
 

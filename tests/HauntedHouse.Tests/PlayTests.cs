@@ -17,7 +17,7 @@ namespace HauntedHouse.Tests
         {
             ScriptedConsole console = new ScriptedConsole(80, 24);
             console.press(ConsoleKey.C, ConsoleKey.H, ConsoleKey.C, ConsoleKey.L, ConsoleKey.C, ConsoleKey.C, ConsoleKey.Q, ConsoleKey.C)
-                .type("no such colour").type("red");
+                .type("pair").type("red");
             GameInstance instance = new GameInstance(new display.TextDisplay(console));
 
             instance.newGame();

@@ -109,7 +109,7 @@ namespace HauntedHouse.model.level {
 				       level.getRoomsForPoint(new Location(roomLeft + roomWidth, roomTop + roomHeight)).Count > 1 ||
 				       level.getRoomsForPoint(new Location(roomLeft + roomWidth, roomTop)).Count > 1 ||
 				       level.getRoomsForPoint(new Location(roomLeft, roomTop + roomHeight)).Count > 1 ||
-				       level.getRoomsForPoint(new Location((roomLeft + roomWidth) / 2, (roomTop + roomHeight) / 2)).Count > 1 ||
+				       level.getRoomsForPoint(new Location(roomLeft + roomWidth / 2, roomTop + roomHeight / 2)).Count > 1 ||
 				       roomLeft + roomWidth > right - 2 ||
 				       roomTop + roomHeight > bottom - 2 ||
 				       level.getRoomsInBounds(new Location[] { new Location(roomLeft, roomTop), new Location(roomLeft + roomWidth, roomTop + roomHeight)}).Count > 0) {

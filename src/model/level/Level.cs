@@ -217,6 +217,10 @@ namespace HauntedHouse.model.level {
             int currentKeys = 0;
 
             foreach (Entity entity in allEntities) {
+                // Collected keys and dead carriers wait for the next tick to be removed.
+                if (entity.Expired) {
+                    continue;
+                }
                 if (entity is items.Key) {
                     currentKeys++;
                 } else if (entity is Npc) {
