@@ -80,13 +80,12 @@ namespace HauntedHouse
             return new Location(Location.X + width, Location.Y + height);
         }
 
-        public Location getUpperLeftCorner()
+        public Location getUpperRightCorner()
         {
-            // Despite its name, this returns the top-right corner: the X extent at the top Y.
             return new Location(Location.X + width, Location.Y);
         }
 
-        public Location getLowerRightCorner()
+        public Location getLowerLeftCorner()
         {
             return new Location(Location.X, Location.Y + height);
         }
@@ -96,8 +95,8 @@ namespace HauntedHouse
             // Checks only the four corners and three inner points, so a room that only grazes the
             // bounds between these points can be missed.
             return Location.isInBounds(Location, bounds) ||
-                    Location.isInBounds(getUpperLeftCorner(), bounds) ||
-                    Location.isInBounds(getLowerRightCorner(), bounds) ||
+                    Location.isInBounds(getUpperRightCorner(), bounds) ||
+                    Location.isInBounds(getLowerLeftCorner(), bounds) ||
                     Location.isInBounds(getUpperBounds(), bounds) ||
                     Location.isInBounds(new Location(Location.X + width / 2, Location.Y + height / 2), bounds) ||
                     Location.isInBounds(new Location(Location.X + (int)(width / 1.5), Location.Y + (int)(height / 1.5)), bounds) ||
@@ -257,19 +256,19 @@ namespace HauntedHouse
             if (door != null)
             {
                 int size = Width;
-                int money = roomX;
+                int position = roomX;
 
                 if (side == Direction.EAST_INDEX || side == Direction.WEST_INDEX)
                 {
                     size = Height;
-                    money = roomY;
+                    position = roomY;
                 }
 
                 int centerPoint = size / 2;
 
                 // The door spans both sides of the wall's centre, exclusive at each end. For
                 // example, a width of 10 and size 2 give cells 4 to 6.
-                if (money > (centerPoint - door.Size) && money < (centerPoint + door.Size))
+                if (position > (centerPoint - door.Size) && position < (centerPoint + door.Size))
                 {
                     return true;
                 }
