@@ -231,7 +231,7 @@ namespace HauntedHouse.config {
             XmlNodeList textSpritesNodeList = spritesNode.SelectNodes("sprite");
             // One grid per <sprite> node; with no <sprite> children the array is empty.
             char[][,] textSprites = new char[textSpritesNodeList.Count][,];
-            int num = 0;
+            int spriteIndex = 0;
             foreach(XmlNode textSpriteNode in textSpritesNodeList) {
                 string charText = textSpriteNode.SelectSingleNode("characters").InnerText;
                 // The text must not end with "},". The empty last piece would make Substring(1)
@@ -247,32 +247,32 @@ namespace HauntedHouse.config {
 
                     // Row count is fixed by the number of row pieces. Column count starts from the
                     // first row and is widened below if a later row has more cells.
-                    if (textSprites[num] == null) {
-                        textSprites[num] = new Char[charRowText.Length, charCols.Length];
+                    if (textSprites[spriteIndex] == null) {
+                        textSprites[spriteIndex] = new Char[charRowText.Length, charCols.Length];
                     }
                     // Widening copies the old cells into a new array. Rows shorter than the widest
                     // keep their trailing cells as '\0', not spaces.
-                    if (textSprites[num].GetLength(1) < charCols.Length) {
+                    if (textSprites[spriteIndex].GetLength(1) < charCols.Length) {
                         char[,] bigger = new Char[charRowText.Length, charCols.Length];
-                        for (int r = 0; r < textSprites[num].GetLength(0); r ++) {
-                            for (int c = 0; c < textSprites[num].GetLength(1); c ++) {
-                                bigger[r, c] = textSprites[num][r, c];
+                        for (int r = 0; r < textSprites[spriteIndex].GetLength(0); r ++) {
+                            for (int c = 0; c < textSprites[spriteIndex].GetLength(1); c ++) {
+                                bigger[r, c] = textSprites[spriteIndex][r, c];
                             }
                         }
-                        textSprites[num] = bigger;
+                        textSprites[spriteIndex] = bigger;
                     }
                     for (int j = 0; j < charCols.Length; j ++) {
-                        string charText2 = charCols[j].Trim().Substring(1).Replace(@"\,", ",").Replace("'", "");
+                        string cellText = charCols[j].Trim().Substring(1).Replace(@"\,", ",").Replace("'", "");
                         // A cell with nothing left after stripping quotes, such as '', becomes a
                         // space. Longer cell text keeps only its first character.
-                        if (charText2.Length == 0) {
-                            textSprites[num][i, j] = ' ';
+                        if (cellText.Length == 0) {
+                            textSprites[spriteIndex][i, j] = ' ';
                         } else {
-                            textSprites[num][i, j] = charText2.ToCharArray()[0];
+                            textSprites[spriteIndex][i, j] = cellText.ToCharArray()[0];
                         }
                     }
                 }
-                num ++;
+                spriteIndex ++;
             }
             
             Sprite sprite = new Sprite(textSprites);

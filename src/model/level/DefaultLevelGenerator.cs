@@ -67,13 +67,13 @@ namespace HauntedHouse.model.level {
 				int count = Rand.Next(3, 7);
 				for (int i = 0; i < count; i++) {
 					Location l = Location.randomLocation(Rand, randomBounds);
-					int split = 0;
+					int spawnedNpcId = 0;
 					// One spawner in four produces NPC definition 5; the rest produce definition
 					// 0.
 					if (Rand.Next(0,  4) == 0) {
-						split = 5;
+						spawnedNpcId = 5;
 					}
-					Npc spawner = new Spawner<NpcDefinition>(instance, 7, instance.ConfigLoader.getNpcDefinition(split), Rand.Next(5,  10));
+					Npc spawner = new Spawner<NpcDefinition>(instance, 7, instance.ConfigLoader.getNpcDefinition(spawnedNpcId), Rand.Next(5,  10));
 					spawner.teleport(l);
 					level.addEntity(spawner);
 				}
@@ -143,16 +143,16 @@ namespace HauntedHouse.model.level {
 					if (side < 2) {
 						side = 2;
 					}
-					int size2 = Rand.Next(1, side); //door size depends on size of wall
+					int doorSize = Rand.Next(1, side); //door size depends on size of wall
 					
-					Door door = new Door(index, size2);
+					Door door = new Door(index, doorSize);
 					room.addDoor(door);
 				}
 				
 				level.addRoom(room);
 				
 				//Add stuff to room
-				Location[] randomBounds2 = new Location[] {
+				Location[] roomBounds = new Location[] {
 					new Location(roomLeft + 1, roomTop + 1),
 					new Location(roomLeft + roomWidth - 2, roomTop + roomHeight - 2)
 				};
@@ -160,7 +160,7 @@ namespace HauntedHouse.model.level {
 				int objectCount = Rand.Next(0, 5);
 				bool spawnedSpawner = false;
 				for (int j = 0; j < objectCount; j++) {
-					Location loc = Location.randomLocation(Rand, randomBounds2);
+					Location loc = Location.randomLocation(Rand, roomBounds);
 					int enemy = ENEMIES[Rand.Next(0, ENEMIES.Length)];
 					
 					// Redraws enemies whose MinimumLevel is above this level. -1 means no minimum.
@@ -199,7 +199,7 @@ namespace HauntedHouse.model.level {
 					// Key carriers always stay inside their room, so the key drops there. Other
 					// NPCs do so half the time.
 					if (drop is Key || Rand.Next(0, 2) == 0) {
-						npc.MovementBounds = randomBounds2;
+						npc.MovementBounds = roomBounds;
 					}
 					
 					// keySpawned is set only when the carrier is actually added, so a rejected
@@ -223,7 +223,7 @@ namespace HauntedHouse.model.level {
 					} else {
 						drop = new HealingPack(instance, Rand.Next(2,  10));
 					}
-					Location l = Location.randomLocation(Rand, randomBounds2);
+					Location l = Location.randomLocation(Rand, roomBounds);
 					drop.teleport(l);
 					if (level.isEmpty(l, drop)) {
 						level.addEntity(drop);
@@ -239,7 +239,7 @@ namespace HauntedHouse.model.level {
 					if (Rand.Next(0, 10) == 0 || i == numberOfRooms - 1) {
 						FinishPoint o = new FinishPoint(instance, instance.ConfigLoader.getObjectDefinition(0));
 						
-						Location loc = Location.randomLocation(Rand, randomBounds2);
+						Location loc = Location.randomLocation(Rand, roomBounds);
 						o.teleport(loc);
 						
 						level.addEntity(o);

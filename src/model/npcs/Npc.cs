@@ -89,12 +89,12 @@ namespace HauntedHouse.model.npcs
 						{
 							if (level.Random.Next(0, 100) < 25)
 							{
-								Direction d2 = Direction.randomDirection(level.Random);
-								while (d2.getIndex() == Direction.getInverseDirection(d.getIndex()))
+								Direction newDirection = Direction.randomDirection(level.Random);
+								while (newDirection.getIndex() == Direction.getInverseDirection(d.getIndex()))
 								{
-									d2 = Direction.randomDirection(level.Random);
+									newDirection = Direction.randomDirection(level.Random);
 								}
-								d = d2;
+								d = newDirection;
 							}
 							walk(d);
 						}
