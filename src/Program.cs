@@ -123,9 +123,8 @@ namespace HauntedHouse
 
         void initGame()
         {
-            // Same value as RESULT_IN_PROGRESS, which lets run() enter its loop again for the next
-            // level.
-            this.result = -1;
+            // Lets run() enter its loop again for the next level.
+            this.result = RESULT_IN_PROGRESS;
             // Keys are counted per level, so they drop back to zero whenever a level starts.
             player.Keys = 0;
 

@@ -50,7 +50,7 @@ namespace HauntedHouse.display {
             secondsRemaining--;
             countdownLabel.Text = "Continuing in " + secondsRemaining + "...";
             // Example: with 30 seconds left, (61 - 30) / 61 * 100 is truncated to 50.
-            countdownBar.Value = (int)((((double)(COUNTDOWN_START - secondsRemaining)) / ((double)COUNTDOWN_START)) * 100);
+            countdownBar.Value = (int)((double)(COUNTDOWN_START - secondsRemaining) / COUNTDOWN_START * 100);
             if (secondsRemaining <= 0) {
                 finish();
             }

@@ -50,7 +50,6 @@ namespace HauntedHouse.display
         {
             if(MainMenuControl != null)
             {
-                var main = MainMenuControl.MainMenu;
                 CultureInfo culture = CultureInfo.GetCultureInfo(lang);
                 Thread.CurrentThread.CurrentUICulture = culture;
                 // The game runs on a thread of its own, which starts with this culture.
